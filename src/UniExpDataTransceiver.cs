@@ -204,6 +204,7 @@ namespace UniExpDataTransceiver
 			if (Flag)
 			{
 				Application.Exit();
+				return;
 			}
 			this.txtDataTransceiverIP.Text = this.trans.NetProcessing.Config.DataTransceiverIP;
 			this.txtDataTransceiverPort.Text = this.trans.NetProcessing.Config.DataTransceiverPort.ToString();

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -19,6 +20,24 @@ namespace UniExpDataTransceiver.Tests
 				Assert.Equal(ConfigurationManager.AppSettings["DataTransceiverPort"], host.Ui(() => host.Form.txtDataTransceiverPort.Text));
 				Assert.Equal("停止收发", host.Ui(() => host.Form.btnStart_Pause.Text));
 				Assert.Equal("收发器IP:", host.Ui(() => host.Form.Label1.Text));
+			}
+			// A second copy started as the README says, while one runs, ends quietly.
+			string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../src/bin/Debug/net48/");
+			ProcessStartInfo start = new ProcessStartInfo(dir + "UniExpDataTransceiver", dir + "UniExpDataTransceiver.exe");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			Process first = Process.Start(start);
+			try
+			{
+				first.StandardOutput.ReadLine();
+				Process second = Process.Start(start);
+				Assert.Equal("", second.StandardOutput.ReadToEnd());
+				second.WaitForExit();
+				Assert.Equal(0, second.ExitCode);
+			}
+			finally
+			{
+				first.Kill();
 			}
 		}
 
