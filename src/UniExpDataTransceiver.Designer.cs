@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using UniExpCommon;
 namespace UniExpDataTransceiver
 {
 	public partial class UniExpDataTransceiver : Form
@@ -83,7 +80,7 @@ namespace UniExpDataTransceiver
 			this.Controls.Add(this.txtDataTransceiverIP);
 			this.Name = "UniExpDataTransceiver";
 			this.toolTip_Status.SetToolTip(this, resources.GetString("$this.ToolTip"));
-			base.Load += new System.EventHandler(this.UniExpDataTransceiver_Load);
+			this.Load += new System.EventHandler(this.UniExpDataTransceiver_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
