@@ -26,9 +26,7 @@ namespace UniExpDataTransceiver
 			// thread and blocks the caller until it finishes.
 			if (this.InvokeRequired)
 			{
-				UniExpDataTransceiver.DisplayMsgDel displayMsgDelegate = new UniExpDataTransceiver.DisplayMsgDel(this.DisplayMsg);
-				object[] args = new object[] { MsgTxt };
-				base.Invoke(displayMsgDelegate, args);
+				this.Invoke(new DisplayMsgDel(this.DisplayMsg), MsgTxt);
 			}
 			else
 			{
@@ -44,9 +42,7 @@ namespace UniExpDataTransceiver
 			// on each thread.
 			if (this.InvokeRequired)
 			{
-				UniExpDataTransceiver.ContentProcessingDel contentProcessingDelegate = new UniExpDataTransceiver.ContentProcessingDel(this.ContentProcessing);
-				object[] args = new object[] { ContentTxt };
-				base.Invoke(contentProcessingDelegate, args);
+				this.Invoke(new ContentProcessingDel(this.ContentProcessing), ContentTxt);
 				return;
 			}
 			this.trans.ContentProcessing(ContentTxt);
@@ -78,8 +74,8 @@ namespace UniExpDataTransceiver
 					}
 					else
 					{
-						UniExpCommon.ClientInfo cli = this.trans.ClientInfoList[I2];
-						string ClientInfoTxt = string.Concat(new object[] { "Type:", cli.ClientType, ";Name:", cli.ClientName, ";IP:", cli.ClientIP, ";Port:", cli.ClientPort });
+						ClientInfo cli = this.trans.ClientInfoList[I2];
+						string ClientInfoTxt = "Type:" + cli.ClientType + ";Name:" + cli.ClientName + ";IP:" + cli.ClientIP + ";Port:" + cli.ClientPort;
 						if (cli.ClientDomains.Count > 0)
 						{
 							ClientInfoTxt = ClientInfoTxt + ";InterestedData:" + cli.ClientDomains[0];
@@ -133,8 +129,8 @@ namespace UniExpDataTransceiver
 					}
 					if (I4 < this.trans.ClientInfoList.Count)
 					{
-						UniExpCommon.ClientInfo cli2 = this.trans.ClientInfoList[I4];
-						string ClientInfoTxt2 = string.Concat(new object[] { "Type:", cli2.ClientType, ";Name:", cli2.ClientName, ";IP:", cli2.ClientIP, ";Port:", cli2.ClientPort });
+						ClientInfo cli2 = this.trans.ClientInfoList[I4];
+						string ClientInfoTxt2 = "Type:" + cli2.ClientType + ";Name:" + cli2.ClientName + ";IP:" + cli2.ClientIP + ";Port:" + cli2.ClientPort;
 						if (cli2.ClientDomains.Count > 0)
 						{
 							ClientInfoTxt2 = ClientInfoTxt2 + ";InterestedData:" + cli2.ClientDomains[0];
@@ -198,10 +194,9 @@ namespace UniExpDataTransceiver
 
 		private void UniExpDataTransceiver_Load(object sender, EventArgs e)
 		{
-			Process[] prsc = Process.GetProcessesByName("UniExpDataTransceiver");
+			Process[] processes = Process.GetProcessesByName("UniExpDataTransceiver");
 			// The count includes this process, so more than one means another copy is running.
-			bool Flag = prsc.Length > 1;
-			if (Flag)
+			if (processes.Length > 1)
 			{
 				Application.Exit();
 				return;
