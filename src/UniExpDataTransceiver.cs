@@ -108,11 +108,11 @@ namespace UniExpDataTransceiver
 				// the client.
 				if (ContentTxt.Contains("RemoveClient#"))
 				{
-					string name2 = this.MyTools.GetValueByNameFromPairsText(ContentTxt, "Name");
+					string name = this.MyTools.GetValueByNameFromPairsText(ContentTxt, "Name");
 					int I4 = 0;
 					while (I4 < this.txtClientList.Items.Count)
 					{
-						if (this.txtClientList.Items[I4].ToString().Contains(":" + name2 + ";"))
+						if (this.txtClientList.Items[I4].ToString().Contains(":" + name + ";"))
 						{
 							this.txtClientList.Items.RemoveAt(I4);
 						}
@@ -121,7 +121,7 @@ namespace UniExpDataTransceiver
 					I4 = 0;
 					while (I4 < this.trans.ClientInfoList.Count)
 					{
-						if (this.trans.ClientInfoList[I4].ClientName == name2)
+						if (this.trans.ClientInfoList[I4].ClientName == name)
 						{
 							break;
 						}
@@ -129,23 +129,23 @@ namespace UniExpDataTransceiver
 					}
 					if (I4 < this.trans.ClientInfoList.Count)
 					{
-						ClientInfo cli2 = this.trans.ClientInfoList[I4];
-						string ClientInfoTxt2 = "Type:" + cli2.ClientType + ";Name:" + cli2.ClientName + ";IP:" + cli2.ClientIP + ";Port:" + cli2.ClientPort;
-						if (cli2.ClientDomains.Count > 0)
+						ClientInfo cli = this.trans.ClientInfoList[I4];
+						string ClientInfoTxt = "Type:" + cli.ClientType + ";Name:" + cli.ClientName + ";IP:" + cli.ClientIP + ";Port:" + cli.ClientPort;
+						if (cli.ClientDomains.Count > 0)
 						{
-							ClientInfoTxt2 = ClientInfoTxt2 + ";InterestedData:" + cli2.ClientDomains[0];
+							ClientInfoTxt = ClientInfoTxt + ";InterestedData:" + cli.ClientDomains[0];
 							int I5 = 1;
-							while (I5 < cli2.ClientDomains.Count)
+							while (I5 < cli.ClientDomains.Count)
 							{
-								ClientInfoTxt2 = ClientInfoTxt2 + ";" + cli2.ClientDomains[I5];
+								ClientInfoTxt = ClientInfoTxt + ";" + cli.ClientDomains[I5];
 								I5++;
 							}
 						}
-						if (cli2.EstimatedDelay != 0.0)
+						if (cli.EstimatedDelay != 0.0)
 						{
-							ClientInfoTxt2 = ClientInfoTxt2 + "[EstimatedDelay:" + cli2.EstimatedDelay.ToString("0.##") + " ms]";
+							ClientInfoTxt = ClientInfoTxt + "[EstimatedDelay:" + cli.EstimatedDelay.ToString("0.##") + " ms]";
 						}
-						this.txtClientList.Items.Add(ClientInfoTxt2);
+						this.txtClientList.Items.Add(ClientInfoTxt);
 					}
 				}
 			}
